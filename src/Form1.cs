@@ -90,7 +90,7 @@ namespace Program
 
                 // dotSeparator has to match how the result values are turned into text later,
                 // since the report number formats are built from it.
-                dotSeparator = ",";
+                dotSeparator = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             }
             catch (Exception)
             {
