@@ -14,6 +14,8 @@ sealed class Dialogs : IDisposable
 
     private readonly Queue<string> paths;
 
+    private int seen;
+
     private readonly Timer timer = new Timer { Interval = 50 };
 
     public Dialogs(params string[] paths)
@@ -53,14 +55,30 @@ sealed class Dialogs : IDisposable
                 continue;
             }
 
-            string path = paths.Dequeue();
+            // Other modal windows, such as a file name's list of matches, are left alone.
             List<Control> controls = Descendants(dialog).ToList();
-            if (path != null)
+            Button accept = controls.OfType<Button>().FirstOrDefault(button => button.Text == "Open" || button.Text == "Save");
+            if (accept == null)
             {
-                controls.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                continue;
             }
 
-            controls.OfType<Button>().First(button => path == null ? button.Text == "Cancel" : button.Text == "Open" || button.Text == "Save").PerformClick();
+            // Mono's file dialog can hang when answered in the tick that first sees it, so the name is
+            // typed then and confirmed in the next.
+            string path = paths.Peek();
+            if (seen++ == 0)
+            {
+                if (path != null)
+                {
+                    controls.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                }
+
+                continue;
+            }
+
+            seen = 0;
+            paths.Dequeue();
+            (path == null ? controls.OfType<Button>().First(button => button.Text == "Cancel") : accept).PerformClick();
         }
     }
 
