@@ -6,13 +6,14 @@ using Xunit;
 public class LoadTests
 {
     /// <summary>
-    /// A shown window with the input file and the number of values filled in.
+    /// A shown window with the input file picked through "Input file" and the number of values filled in.
     /// </summary>
     public static Form1 Window(string file, string values = "5")
     {
         Form1 form = new Form1();
         form.Show();
-        form.Controls["txtFileName"].Text = file;
+        Dialogs.Press(form, "Input file", file);
+        Assert.Equal(file, form.Controls["txtFileName"].Text);
         form.Controls["textBox1"].Text = values;
         return form;
     }
