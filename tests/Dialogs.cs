@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -21,6 +22,11 @@ sealed class Dialogs : IDisposable
     public Dialogs(params string[] paths)
     {
         this.paths = new Queue<string>(paths);
+
+        // Mono's file dialog opens in the folder it last showed and makes thumbnails of that folder's images
+        // on a thread that waits on this one, so it is sent to the test assembly's folder, which holds none.
+        typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue")
+            .Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetDirectoryName(typeof(Dialogs).Assembly.Location) });
         timer.Tick += Answer;
         timer.Start();
     }
