@@ -151,6 +151,7 @@ namespace Program
             if (colsNum <= 6)
             {
                 MessageBox.Show("Error occurred - file contains only 6 or less columns.", "Error occurred", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                theWorkbook.Close(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
                 return;
             }
 
@@ -312,9 +313,7 @@ namespace Program
                             ignoruj = false;
 
                             // Both arrays are reset so that the else branch below is reached when
-                            // the locus width is neither 2 nor 4, or when a male cell throws
-                            // before samice is built. A female cell that throws leaves samice
-                            // holding nulls, which the compare methods and compareColor then see.
+                            // the locus width is neither 2 nor 4.
                             samce = null;
                             samice = null;
 
@@ -323,16 +322,17 @@ namespace Program
                             {
                                 // Two columns since the locus start mean a two-allele locus in k-2
                                 // and k-1; four columns below mean a four-allele locus. An empty
-                                // cell makes ToString throw partway through.
+                                // cell is read as "", which the compare methods and compareColor
+                                // see.
                                 try
                                 {
                                     samce = new string[2];
-                                    samce[0] = range[ileSamcow, k - 2].ToString();
-                                    samce[1] = range[ileSamcow, k - 1].ToString();
+                                    samce[0] = Convert.ToString(range[ileSamcow, k - 2]);
+                                    samce[1] = Convert.ToString(range[ileSamcow, k - 1]);
 
                                     samice = new string[2];
-                                    samice[0] = range[ileSamic, k - 2].ToString();
-                                    samice[1] = range[ileSamic, k - 1].ToString();
+                                    samice[0] = Convert.ToString(range[ileSamic, k - 2]);
+                                    samice[1] = Convert.ToString(range[ileSamic, k - 1]);
 
                                     points++;
                                 }
@@ -345,16 +345,16 @@ namespace Program
                                 try
                                 {
                                     samce = new string[4];
-                                    samce[0] = range[ileSamcow, k - 4].ToString();
-                                    samce[1] = range[ileSamcow, k - 3].ToString();
-                                    samce[2] = range[ileSamcow, k - 2].ToString();
-                                    samce[3] = range[ileSamcow, k - 1].ToString();
+                                    samce[0] = Convert.ToString(range[ileSamcow, k - 4]);
+                                    samce[1] = Convert.ToString(range[ileSamcow, k - 3]);
+                                    samce[2] = Convert.ToString(range[ileSamcow, k - 2]);
+                                    samce[3] = Convert.ToString(range[ileSamcow, k - 1]);
 
                                     samice = new string[4];
-                                    samice[0] = range[ileSamic, k - 4].ToString();
-                                    samice[1] = range[ileSamic, k - 3].ToString();
-                                    samice[2] = range[ileSamic, k - 2].ToString();
-                                    samice[3] = range[ileSamic, k - 1].ToString();
+                                    samice[0] = Convert.ToString(range[ileSamic, k - 4]);
+                                    samice[1] = Convert.ToString(range[ileSamic, k - 3]);
+                                    samice[2] = Convert.ToString(range[ileSamic, k - 2]);
+                                    samice[3] = Convert.ToString(range[ileSamic, k - 1]);
 
                                     points += 2;
                                 }
@@ -411,9 +411,9 @@ namespace Program
                             }
                             else
                             {
-                                // Each unreadable or odd-width locus adds one to the colour value,
-                                // so a pair with several of them can end above 2. The reports fill
-                                // only the values 1 and 2.
+                                // Each odd-width locus adds one to the colour value, so a pair
+                                // with several of them can end above 2. The reports fill only the
+                                // values 1 and 2.
                                 wynik1++;
                             }
 
@@ -563,8 +563,7 @@ namespace Program
                     // DoEvents repaints the progress bar and also lets the other buttons be
                     // clicked while this loop runs.
                     Application.DoEvents();
-                    // Convert.ToInt16 throws once more than 32767 pairs have been processed.
-                    progressBar1.Value = Convert.ToInt16(bylo);
+                    progressBar1.Value = Convert.ToInt32(bylo);
                 }
             }
 
@@ -936,7 +935,7 @@ namespace Program
                     worksheetWyjscie.get_Range(getSymbol((j + 1) + 2) + ((i + 1) + 4), System.Reflection.Missing.Value).NumberFormat = "0" + dotSeparator + "0000";
 
                     bylo++;
-                    progressBar1.Value = Convert.ToInt16(bylo);
+                    progressBar1.Value = Convert.ToInt32(bylo);
                 }
 
                 Application.DoEvents();
@@ -1067,7 +1066,7 @@ namespace Program
                         worksheetWyjscie.get_Range(getSymbol((j + 1) + 2) + ((i + 1) + 4), System.Reflection.Missing.Value).Interior.Color = System.Drawing.ColorTranslator.ToOle(Color.Yellow);
 
                     bylo++;
-                    progressBar1.Value = Convert.ToInt16(bylo);
+                    progressBar1.Value = Convert.ToInt32(bylo);
                 }
 
                 Application.DoEvents();
@@ -1138,7 +1137,7 @@ namespace Program
                         worksheetWyjscie.get_Range(getSymbol((j + 1) + 2) + ((i + 1) + 4), System.Reflection.Missing.Value).Interior.Color = System.Drawing.ColorTranslator.ToOle(Color.Yellow);
 
                     bylo++;
-                    progressBar1.Value = Convert.ToInt16(bylo);
+                    progressBar1.Value = Convert.ToInt32(bylo);
                 }
 
                 Application.DoEvents();
@@ -1314,6 +1313,9 @@ namespace Program
                 }
 
                 ArrayList groupArray = new ArrayList();
+                // These lists hide the load's, so NbGroups and NbSamples count this file alone.
+                ArrayList grupyArr = new ArrayList();
+                ArrayList populacjeArr = new ArrayList();
 
                 // In lines ###
                 string populacja = "";
@@ -1342,9 +1344,6 @@ namespace Program
                     }
 
                     temp = naglowek[2].ToString().Trim();
-                    // grupyArr and populacjeArr are cleared only on load, so NbGroups and
-                    // NbSamples here also count entries from the loaded sheet and from earlier
-                    // conversions.
                     if (!grupyArr.Contains(temp))
                     {
                         grupyArr.Add(temp);
@@ -1416,6 +1415,7 @@ namespace Program
                     // aligned.
                     int curWsk = 0;
                     int firstCount = 0;
+                    short allele;
 
                     // Append new heterosigote
                     string haplo1 = "";
@@ -1426,10 +1426,10 @@ namespace Program
                     for (int j = 3; j < naglowek.Length; j++)
                     {
                         // For missing else 2 values as questionmark
-                        if ((naglowek[j] == "?") || (naglowek[j] == ""))
+                        if ((naglowek[j] == "?") || (naglowek[j] == "") || !short.TryParse(naglowek[j], out allele))
                         {
-                            // Missing alleles become "?" to match MissingData, still alternating
-                            // between the two lines.
+                            // Missing or unreadable alleles become "?" to match MissingData, still
+                            // alternating between the two lines.
                             if (cnt % 2 == 0)
                             {
                                 haplo1 += " ?";
@@ -1638,7 +1638,7 @@ namespace Program
                         worksheetWyjscie3.get_Range(getSymbol((j + 1) + 2) + ((i + 1) + 4), System.Reflection.Missing.Value).Interior.Color = System.Drawing.ColorTranslator.ToOle(Color.Yellow);
 
                     bylo++;
-                    progressBar1.Value = Convert.ToInt16(bylo);
+                    progressBar1.Value = Convert.ToInt32(bylo);
                 }
 
                 Application.DoEvents();
@@ -1715,7 +1715,8 @@ namespace Program
         /// <summary>
         /// Builds an .arp file from the loaded sheet. Column 2 is the sample, column 1 the group,
         /// column 4 the individual's label, and alleles from column 5 follow the same locus-header
-        /// rules as the load. The workbook is reopened and range is read again.
+        /// rules as the load. The workbook is reopened and read into a local copy, so the range the
+        /// reports read stays as loaded.
         /// </summary>
         private void button2_Click_1(object sender, EventArgs e)
         {
@@ -1749,7 +1750,7 @@ namespace Program
             int colsNum = worksheet.UsedRange.Columns.Count;
             int rowsNum = worksheet.UsedRange.Rows.Count;
 
-            range = (object[,])worksheet.get_Range("A1", getSymbol(colsNum) + rowsNum.ToString()).get_Value(System.Reflection.Missing.Value);
+            object[,] range = (object[,])worksheet.get_Range("A1", getSymbol(colsNum) + rowsNum.ToString()).get_Value(System.Reflection.Missing.Value);
 
             bylo = 0;
 
@@ -1764,12 +1765,6 @@ namespace Program
 
             progressBar1.Maximum = rowsNum;
             progressBar1.Value = 0;
-
-            this.wsk1 = new ArrayList();
-            this.wsk2 = new ArrayList();
-            this.wsk3 = new ArrayList();
-
-
 
             string gupaPop = "";
             string linia = "";
@@ -1959,7 +1954,7 @@ namespace Program
 
                 bylo++;
                 System.Windows.Forms.Application.DoEvents();
-                progressBar1.Value = Convert.ToInt16(bylo);
+                progressBar1.Value = Convert.ToInt32(bylo);
             }
 
             // Try to enter last case name

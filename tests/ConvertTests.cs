@@ -39,6 +39,22 @@ public class ConvertTests
     }
 
     [Fact]
+    public void ConvertCountsItsOwnFileAndWritesAnUnreadableAlleleAsMissing()
+    {
+        string dat = Dat("x\t1\nskip\nskip\nQ1\ta\tH1\t100\tx\n");
+        using (Form1 form = LoadTests.Window(Sheet.Spawners()))
+        {
+            Dialogs.Press(form, "Load data");
+            Dialogs.Press(form, "Convert file to *.arp format", dat);
+        }
+
+        string text = File.ReadAllText(dat + ".arp");
+        Assert.Contains("\n   NbSamples=1\n", text);
+        Assert.Contains("\t\tNbGroups=1\n", text);
+        Assert.Contains("\nQ1_0 1  100\n             ?\n", text);
+    }
+
+    [Fact]
     public void ConvertStopsOnCancelAndOnAWordForADivisor()
     {
         string dat = Dat("x\tone\nskip\nskip\nP1\ta\tG1\t100\t102\n");

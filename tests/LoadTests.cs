@@ -45,6 +45,25 @@ public class LoadTests
     }
 
     [Fact]
+    public void LoadDataTakesMoreThan32767Pairs()
+    {
+        object[][] rows = new object[1 + 2 * 182][];
+        rows[0] = new object[] { "Group", "Population", "Sex", "Label", "L1", null, "L2", null };
+        for (int r = 1; r < rows.Length; r++)
+        {
+            rows[r] = new object[] { "G1", "P1", r % 2 == 0 ? "F" : "M", "S" + r, 100, 102, 200, 200 + r };
+        }
+
+        using (Form1 form = Window(Sheet.Write(rows)))
+        {
+            // Under Mono, each repaint of the bar makes the load's DoEvents wait for the next timer tick.
+            form.Controls["progressBar1"].Visible = false;
+            Assert.Equal(new[] { "Data loaded." }, Dialogs.Press(form, "Load data"));
+            Assert.Equal(0.625, form.wyjscie[181, 181]);
+        }
+    }
+
+    [Fact]
     public void NumberOfValuesMustBeAnInteger()
     {
         using (Form1 form = Window(Sheet.Spawners(), "2.5"))
@@ -65,6 +84,25 @@ public class LoadTests
         {
             Assert.Equal(new[] { "Error occurred - file contains only 6 or less columns." }, Dialogs.Press(form, "Load data"));
             Assert.False(form.wczytanoDane);
+        }
+    }
+
+    [Fact]
+    public void ColourIsTheWorstLocusWhenAMaleMissesAlleles()
+    {
+        // M1 misses an allele at every locus, F2 only at L1, F1 at none; F2's L2 is 200 then a gap then 202.
+        string file = Sheet.Write(
+            new object[] { "Group", "Population", "Sex", "Label", "L1", null, "L2", null, null, null, "L3", null },
+            new object[] { "G1", "P1", "M", "M1", 100, null, 200, 201, null, 203, 300, null },
+            new object[] { "G1", "P1", "F", "F1", 100, 102, 200, 201, 202, 203, 300, 302 },
+            new object[] { "G1", "P1", "F", "F2", null, 102, 200, null, 202, 204, 300, 302 });
+        using (Form1 form = Window(file))
+        {
+            Dialogs.Press(form, "Load data");
+            Assert.Equal(1, form.colors[0, 0]);
+            Assert.Equal(2, form.colors[0, 1]);
+            // L1: 100 102, L2: 200 201 203 202 204, L3: 300 302.
+            Assert.Equal(9, form.wyjscieRozno[0, 1]);
         }
     }
 

@@ -50,6 +50,25 @@ public class OutputTests
         Assert.Equal(CellType.Blank, Cell(bests.GetSheetAt(0), "C7").CellType);
     }
 
+    [Fact]
+    public void BestCombinationsOutliveGeneratingAnArpFile()
+    {
+        string best = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
+        using (Form1 form = LoadTests.Window(Sheet.Spawners()))
+        {
+            Dialogs.Press(form, "Load data");
+            Dialogs.Press(form, "Generate *.arp file", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".arp"));
+            foreach (string box in new[] { "checkBox1", "checkBox2", "checkBox3" })
+            {
+                ((System.Windows.Forms.CheckBox)form.Controls[box]).Checked = false;
+            }
+
+            Assert.Empty(Dialogs.Press(form, "Generate output data", best));
+        }
+
+        Assert.Equal(0.8333, Cell(Read(best).GetSheetAt(0), "C5").NumericCellValue);
+    }
+
     [Theory]
     [InlineData("Generate output data")]
     [InlineData("Generate *.arp file")]
