@@ -1766,6 +1766,9 @@ namespace Program
             progressBar1.Maximum = rowsNum;
             progressBar1.Value = 0;
 
+
+
+
             string gupaPop = "";
             string linia = "";
             string linia2 = "";
