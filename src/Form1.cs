@@ -580,7 +580,7 @@ namespace Program
         }
 
         /// <summary>
-        /// Funkcja oblicza heterozygotycznoúÊ w rodzinie
+        /// Funkcja oblicza heterozygotyczność w rodzinie
         /// </summary>
         /// <param name="aleleSamca"></param>
         /// <param name="aleleSamicy"></param>
@@ -823,14 +823,14 @@ namespace Program
         #region compareRoznorodnosc - computes diversity for given individuals
 
         /// <summary>
-        /// Funkcja oblicza rozronoúÊ pary (zak≥adam jako iloúÊ alleli<8)
+        /// Funkcja oblicza rozroność pary (zakładam jako ilość alleli<8)
         /// </summary>
         /// <param name="aleleSamca"></param>
         /// <param name="aleleSamicy"></param>
         /// <returns></returns>
         private double compareRoznorodnosc(string[] aleleSamca, string[] aleleSamicy, double[,] wyjscie)
         {
-            // oba istniejπ
+            // oba istnieją
             ArrayList uniqueStrings = new ArrayList();
 
             // Counts the distinct non-empty alleles across both parents at one locus, matched by
@@ -892,7 +892,7 @@ namespace Program
         #region getRaport1
 
         /// <summary>
-        /// Pobierz raport1 - heterozygotycznoúÊ
+        /// Pobierz raport1 - heterozygotyczność
         /// </summary>
         private void getRaport1()
         {
@@ -911,7 +911,7 @@ namespace Program
             // female info
             for (int j = 0; j < fIndex; j++)
             {
-                worksheetWyjscie.Cells[4, j + 3] = range[female[j], 4]; // WpisujÍ statusy samic
+                worksheetWyjscie.Cells[4, j + 3] = range[female[j], 4]; // Wpisuję statusy samic
                 for (int i = 0; i < mIndex; i++)
                 {
                     // Male labels are written only during the first female column, since they are
@@ -1049,7 +1049,7 @@ namespace Program
             // female info
             for (int j = 0; j < fIndex; j++)
             {
-                worksheetWyjscie.Cells[4, j + 3] = range[female[j], 4]; // WpisujÍ statusy samic
+                worksheetWyjscie.Cells[4, j + 3] = range[female[j], 4]; // Wpisuję statusy samic
                 for (int i = 0; i < mIndex; i++)
                 {
                     if (pierwszy)
@@ -1113,7 +1113,7 @@ namespace Program
             // female info
             for (int j = 0; j < fIndex; j++)
             {
-                worksheetWyjscie.Cells[4, j + 3] = range[female[j], 4]; // WpisujÍ statusy samic
+                worksheetWyjscie.Cells[4, j + 3] = range[female[j], 4]; // Wpisuję statusy samic
 
                 for (int i = 0; i < mIndex; i++)
                 {
@@ -1336,7 +1336,7 @@ namespace Program
                     string linia = linie[i];
                     naglowek = linia.Split(datatab);
 
-                    // Dla brakujπcych gupa
+                    // Dla brakujących gupa
                     if (naglowek.Length < 5)
                     {
                         // The first line with fewer than 5 tab fields ends the data.
@@ -1551,7 +1551,7 @@ namespace Program
                 return;
             }
 
-            // PRZED Dodawaniem raportu koniecznie zrÛb nowy plik
+            // PRZED Dodawaniem raportu koniecznie zrób nowy plik
             saveFileDialog1.Filter = "Excel files (*.xls)|*.xls|All files (*.*)|*.*";
             if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                 return;
@@ -1585,16 +1585,16 @@ namespace Program
             for (int j = 0; j < fIndex; j++)
             {
                 // Ustaw kolumny
-                worksheetWyjscie.Cells[4, j + 3] = range[female[j], 4]; // WpisujÍ statusy samic
+                worksheetWyjscie.Cells[4, j + 3] = range[female[j], 4]; // Wpisuję statusy samic
                 worksheetWyjscie2.Cells[4, j + 3] = range[female[j], 4];
                 worksheetWyjscie3.Cells[4, j + 3] = range[female[j], 4];
 
                 for (int i = 0; i < mIndex; i++)
                 {
-                    // pierwszy zestaw (do pominiÍcia dla kolejnych arkuszy)
+                    // pierwszy zestaw (do pominięcia dla kolejnych arkuszy)
                     if (pierwszy)
                     {
-                        // Ustaw rzÍdy (wysweitl tylko raz)
+                        // Ustaw rzędy (wysweitl tylko raz)
                         worksheetWyjscie.Cells[i + 5, 2] = range[male[i], 4];
                         worksheetWyjscie2.Cells[i + 5, 2] = range[male[i], 4];
                         worksheetWyjscie3.Cells[i + 5, 2] = range[male[i], 4];
@@ -1642,10 +1642,10 @@ namespace Program
                 }
 
                 Application.DoEvents();
-                pierwszy = false; // rzÍdy tylko na pierwszym
+                pierwszy = false; // rzędy tylko na pierwszym
             }
 
-            // Ustaw pozosta≥e parametry ###
+            // Ustaw pozostałe parametry ###
 
             // MALE info (kazdy arkusz)
             worksheetWyjscie.get_Range("A5:A" + (this.mIndex + 4), System.Type.Missing).Merge(System.Type.Missing);
@@ -1787,10 +1787,10 @@ namespace Program
             // Kazda osoba
             for (i = 2; i <= rowsNum; i++)
             {
-                // wy≥πcz punkty i grupÍ
+                // wyłącz punkty i grupę
                 punktyDanych = -1;
 
-                // pobierz plec i gupÍ
+                // pobierz plec i gupę
                 try
                 {
                     // Rows with an empty group or population cell are skipped rather than ending
@@ -1813,7 +1813,7 @@ namespace Program
                     System.Console.WriteLine(twoLines);
                 }
 
-                // jezeli druga osoba ustaw nowπ grupÍ
+                // jezeli druga osoba ustaw nową grupę
                 if (group != gupaPop)
                 {
                     // Each group opens a Group={ listing. The previous one is closed first, and
@@ -1828,13 +1828,13 @@ namespace Program
                     gupaPop = group;
                 }
 
-                // Tworzenie siÍ osobnikÛw
+                // Tworzenie się osobników
                 if (alleleSamica != linia)
                 {
                     // A population is listed under its group once per contiguous run of rows.
                     linia2 += "\t\t\"" + alleleSamica + "\"" + Environment.NewLine;
 
-                    // Jezeli nie pierwsza wklej ci•g cyfr majπcych
+                    // Jezeli nie pierwsza wklej ciąg cyfr mających
                     if (linia != "")
                     {
                         // SampleSize is the number of rows counted for that population.
@@ -1843,16 +1843,16 @@ namespace Program
                             "\tSampleData={" + Environment.NewLine +
                             twoLines + "}" + Environment.NewLine;
 
-                        // Wyzeruj wartoúci populacji i liczbÍ wierszy
+                        // Wyzeruj wartości populacji i liczbę wierszy
                         zliczactoWierszy = 0;
                         twoLines = "";
                     }
 
-                    // wpisaj has≥o do wyszukiwania nowej populacji
+                    // wpisaj hasło do wyszukiwania nowej populacji
                     linia = alleleSamica;
                 }
 
-                // Kolejna populacja uznaje siÍ wierszem
+                // Kolejna populacja uznaje się wierszem
                 zliczactoWierszy++;
 
                 // Both lines of the current individual
@@ -1863,13 +1863,13 @@ namespace Program
 
                 liczbaLoci = 0;
 
-                // Obs√uga wszystkich obiektÛw w danym rzÍdzie
+                // Obsługa wszystkich obiektów w danym rzędzie
                 for (j = 5; j <= colsNum + 1; j++)
                 {
                     string mixedString = ""; // brudny strin z kolumny
                     bool wyjsc = false;
 
-                    // Dla wszystkich nastÍpnych kolumn
+                    // Dla wszystkich następnych kolumn
                     try
                     {
                         mixedString = range[1, j].ToString();
@@ -1891,14 +1891,14 @@ namespace Program
 
                     punktyDanych++;
 
-                    // Wy≥πcz obiekty jezeli ignoruj aktywny
+                    // Wyłącz obiekty jezeli ignoruj aktywny
                     if ((ignoruj == true && wyjsc == false) || j == colsNum + 1)
                     {
                         // Same locus detection as in the load: a locus closes at a named header
                         // after blank ones, or past the last column.
                         ignoruj = false;
 
-                        // wyczyúÊ zmienne dla kolejnego wpisu
+                        // wyczyść zmienne dla kolejnego wpisu
                         samiceTablica = null;
 
 
