@@ -144,8 +144,8 @@ namespace Program
 
             bool wyjsc = false;
             int numerPary = 0;
-            string pleec = "";
-            string gupa = "";
+            string plec = "";
+            string grupa = "";
 
             // Columns 1 to 4 hold group, population, sex and label; alleles start in column 5.
             if (colsNum <= 6)
@@ -162,17 +162,17 @@ namespace Program
                 try
                 {
                     // Gupa
-                    pleec = range[i, 3].ToString().Trim();
-                    gupa = range[i, 1].ToString().Trim();
-                    if (!grupyArr.Contains(gupa))
+                    plec = range[i, 3].ToString().Trim();
+                    grupa = range[i, 1].ToString().Trim();
+                    if (!grupyArr.Contains(grupa))
                     {
-                        grupyArr.Add(gupa);
+                        grupyArr.Add(grupa);
                     }
 
-                    gupa = range[i, 2].ToString().Trim();
-                    if (!populacjeArr.Contains(gupa))
+                    grupa = range[i, 2].ToString().Trim();
+                    if (!populacjeArr.Contains(grupa))
                     {
-                        populacjeArr.Add(gupa);
+                        populacjeArr.Add(grupa);
                     }
                 }
                 catch (Exception)
@@ -183,7 +183,7 @@ namespace Program
 
                 // female and male store sheet row numbers, not indices, so range[female[j], c]
                 // reads that individual's cells.
-                if (String.Equals(pleec, "F"))
+                if (String.Equals(plec, "F"))
                 {
                     try
                     {
@@ -192,7 +192,7 @@ namespace Program
                     }
                     catch (Exception) { }
                 }
-                else if (String.Equals(pleec, "M"))
+                else if (String.Equals(plec, "M"))
                 {
                     try
                     {
@@ -214,8 +214,8 @@ namespace Program
                 numerPary++;
             }
 
-            int ileSamcow = 0;
-            int ileSamic = 0;
+            int wierszSamca = 0;
+            int wierszSamicy = 0;
             string[] samce = new string[20];
             string[] samice = new string[20];
             string mixedPointer = "";
@@ -250,12 +250,12 @@ namespace Program
             // ile par OSOBNIKOW (nie plci) mamy
             for (int i = 0; i < mIndex; i++)
             {
-                ileSamcow = male[i];
+                wierszSamca = male[i];
 
                 for (int j = 0; j < fIndex; j++)
                 {
                     wynikSuma = 0;
-                    ileSamic = female[j];
+                    wierszSamicy = female[j];
                     // skip is reset per pair so that each pair's locus walk starts from column 5.
                     skip = -1;
 
@@ -327,12 +327,12 @@ namespace Program
                                 try
                                 {
                                     samce = new string[2];
-                                    samce[0] = Convert.ToString(range[ileSamcow, k - 2]);
-                                    samce[1] = Convert.ToString(range[ileSamcow, k - 1]);
+                                    samce[0] = Convert.ToString(range[wierszSamca, k - 2]);
+                                    samce[1] = Convert.ToString(range[wierszSamca, k - 1]);
 
                                     samice = new string[2];
-                                    samice[0] = Convert.ToString(range[ileSamic, k - 2]);
-                                    samice[1] = Convert.ToString(range[ileSamic, k - 1]);
+                                    samice[0] = Convert.ToString(range[wierszSamicy, k - 2]);
+                                    samice[1] = Convert.ToString(range[wierszSamicy, k - 1]);
 
                                     points++;
                                 }
@@ -345,16 +345,16 @@ namespace Program
                                 try
                                 {
                                     samce = new string[4];
-                                    samce[0] = Convert.ToString(range[ileSamcow, k - 4]);
-                                    samce[1] = Convert.ToString(range[ileSamcow, k - 3]);
-                                    samce[2] = Convert.ToString(range[ileSamcow, k - 2]);
-                                    samce[3] = Convert.ToString(range[ileSamcow, k - 1]);
+                                    samce[0] = Convert.ToString(range[wierszSamca, k - 4]);
+                                    samce[1] = Convert.ToString(range[wierszSamca, k - 3]);
+                                    samce[2] = Convert.ToString(range[wierszSamca, k - 2]);
+                                    samce[3] = Convert.ToString(range[wierszSamca, k - 1]);
 
                                     samice = new string[4];
-                                    samice[0] = Convert.ToString(range[ileSamic, k - 4]);
-                                    samice[1] = Convert.ToString(range[ileSamic, k - 3]);
-                                    samice[2] = Convert.ToString(range[ileSamic, k - 2]);
-                                    samice[3] = Convert.ToString(range[ileSamic, k - 1]);
+                                    samice[0] = Convert.ToString(range[wierszSamicy, k - 4]);
+                                    samice[1] = Convert.ToString(range[wierszSamicy, k - 3]);
+                                    samice[2] = Convert.ToString(range[wierszSamicy, k - 2]);
+                                    samice[3] = Convert.ToString(range[wierszSamicy, k - 1]);
 
                                     points += 2;
                                 }
@@ -1325,7 +1325,7 @@ namespace Program
                 int ileSamic = 0;
                 string temp = "";
 
-                int zapisPosisition = 0;
+                int zapisPosition = 0;
 
                 progressBar1.Maximum = linie.Length;
                 for (int i = 3; i < linie.Length; i++)
@@ -1359,7 +1359,7 @@ namespace Program
                     if (naglowek[0] != population)
                     {
                         // Sample IDs restart at 0 for each population, e.g. P_0, P_1.
-                        zapisPosisition = 0;
+                        zapisPosition = 0;
                         // A Group={ block opens only when the group changes at a population
                         // boundary, and the previous one is closed first.
                         if (naglowek[2] != grupaNowa)
@@ -1404,7 +1404,7 @@ namespace Program
                     }
 
                     // Dodaj hetero
-                    group2 += naglowek[0] + "_" + (zapisPosisition++) + " 1 ";
+                    group2 += naglowek[0] + "_" + (zapisPosition++) + " 1 ";
 
                     // Populacja nowa
                     populacja = naglowek[0];
@@ -1754,9 +1754,9 @@ namespace Program
 
             bylo = 0;
 
-            string alleleSamica = "";
+            string populacja = "";
             int liczbaLoci = 0;
-            string[] samiceTablica = new string[20];
+            string[] alleleTablica = new string[20];
             int punktyDanych = 0;
             int i = 0;
             int j = 0;
@@ -1769,13 +1769,13 @@ namespace Program
 
 
 
-            string gupaPop = "";
-            string linia = "";
+            string grupaPop = "";
+            string populacjaPop = "";
             string linia2 = "";
             string group = "";
             string twoLines = "";
 
-            int zliczactoWierszy = 0;
+            int liczbaWierszy = 0;
 
             string plik = "";
 
@@ -1795,7 +1795,7 @@ namespace Program
                 {
                     // Rows with an empty group or population cell are skipped rather than ending
                     // the read.
-                    alleleSamica = range[i, 2].ToString();
+                    populacja = range[i, 2].ToString();
                     group = range[i, 1].ToString();
                 }
                 catch (Exception)
@@ -1804,7 +1804,7 @@ namespace Program
                 }
 
                 // Dopisz poprzedniego osobnika do danych populacji
-                if (linia != "")
+                if (populacjaPop != "")
                 {
                     // Each individual's two lines are appended only when the next row is read, and
                     // before the population check below, so the previous individual still goes
@@ -1814,46 +1814,46 @@ namespace Program
                 }
 
                 // jezeli druga osoba ustaw nową grupę
-                if (group != gupaPop)
+                if (group != grupaPop)
                 {
                     // Each group opens a Group={ listing. The previous one is closed first, and
                     // the last one is closed when the file is assembled.
-                    if (gupaPop != "")
+                    if (grupaPop != "")
                     {
                         linia2 += "}" + Environment.NewLine;
                     }
 
                     linia2 += "\t\tGroup={" + Environment.NewLine;
 
-                    gupaPop = group;
+                    grupaPop = group;
                 }
 
                 // Tworzenie się osobników
-                if (alleleSamica != linia)
+                if (populacja != populacjaPop)
                 {
                     // A population is listed under its group once per contiguous run of rows.
-                    linia2 += "\t\t\"" + alleleSamica + "\"" + Environment.NewLine;
+                    linia2 += "\t\t\"" + populacja + "\"" + Environment.NewLine;
 
                     // Jezeli nie pierwsza wklej ciąg cyfr mających
-                    if (linia != "")
+                    if (populacjaPop != "")
                     {
                         // SampleSize is the number of rows counted for that population.
-                        plik += "\tSampleName=\"" + linia + "\"" + Environment.NewLine +
-                            "\tSampleSize=" + zliczactoWierszy + Environment.NewLine +
+                        plik += "\tSampleName=\"" + populacjaPop + "\"" + Environment.NewLine +
+                            "\tSampleSize=" + liczbaWierszy + Environment.NewLine +
                             "\tSampleData={" + Environment.NewLine +
                             twoLines + "}" + Environment.NewLine;
 
                         // Wyzeruj wartości populacji i liczbę wierszy
-                        zliczactoWierszy = 0;
+                        liczbaWierszy = 0;
                         twoLines = "";
                     }
 
                     // wpisaj hasło do wyszukiwania nowej populacji
-                    linia = alleleSamica;
+                    populacjaPop = populacja;
                 }
 
                 // Kolejna populacja uznaje się wierszem
-                zliczactoWierszy++;
+                liczbaWierszy++;
 
                 // Both lines of the current individual
                 pierwszaLinia = range[i, 4].ToString() + " 1";
@@ -1899,7 +1899,7 @@ namespace Program
                         ignoruj = false;
 
                         // wyczyść zmienne dla kolejnego wpisu
-                        samiceTablica = null;
+                        alleleTablica = null;
 
 
                         System.Console.WriteLine("AT: " + i + " " + j);
@@ -1908,15 +1908,15 @@ namespace Program
                         {
                             try
                             {
-                                samiceTablica = new string[2];
+                                alleleTablica = new string[2];
                                 // Empty allele cells become "?" to match MissingData. A
                                 // four-allele locus puts its cells 1 and 3 on the first line and
                                 // cells 2 and 4 on the second, and counts as two loci.
-                                samiceTablica[0] = (range[i, j - 2] == null) ? "?" : range[i, j - 2].ToString();
-                                samiceTablica[1] = (range[i, j - 1] == null) ? "?" : range[i, j - 1].ToString();
+                                alleleTablica[0] = (range[i, j - 2] == null) ? "?" : range[i, j - 2].ToString();
+                                alleleTablica[1] = (range[i, j - 1] == null) ? "?" : range[i, j - 1].ToString();
 
-                                pierwszaLinia += " " + samiceTablica[0];
-                                drugaLinia += " " + samiceTablica[1];
+                                pierwszaLinia += " " + alleleTablica[0];
+                                drugaLinia += " " + alleleTablica[1];
 
                                 liczbaLoci++;
                             }
@@ -1928,16 +1928,16 @@ namespace Program
                         {
                             try
                             {
-                                samiceTablica = new string[4];
-                                samiceTablica[0] = (range[i, j - 4] == null) ? "?" : range[i, j - 4].ToString();
-                                samiceTablica[1] = (range[i, j - 3] == null) ? "?" : range[i, j - 3].ToString();
-                                samiceTablica[2] = (range[i, j - 2] == null) ? "?" : range[i, j - 2].ToString();
-                                samiceTablica[3] = (range[i, j - 1] == null) ? "?" : range[i, j - 1].ToString();
+                                alleleTablica = new string[4];
+                                alleleTablica[0] = (range[i, j - 4] == null) ? "?" : range[i, j - 4].ToString();
+                                alleleTablica[1] = (range[i, j - 3] == null) ? "?" : range[i, j - 3].ToString();
+                                alleleTablica[2] = (range[i, j - 2] == null) ? "?" : range[i, j - 2].ToString();
+                                alleleTablica[3] = (range[i, j - 1] == null) ? "?" : range[i, j - 1].ToString();
 
-                                pierwszaLinia += " " + samiceTablica[0];
-                                drugaLinia += " " + samiceTablica[1];
-                                pierwszaLinia += " " + samiceTablica[2];
-                                drugaLinia += " " + samiceTablica[3];
+                                pierwszaLinia += " " + alleleTablica[0];
+                                drugaLinia += " " + alleleTablica[1];
+                                pierwszaLinia += " " + alleleTablica[2];
+                                drugaLinia += " " + alleleTablica[3];
 
                                 liczbaLoci += 2;
                             }
@@ -1961,8 +1961,8 @@ namespace Program
             }
 
             // Try to enter last case name
-            plik += "\tSampleName=\"" + linia + "\"" + Environment.NewLine +
-                "\tSampleSize=" + (zliczactoWierszy) + Environment.NewLine +
+            plik += "\tSampleName=\"" + populacjaPop + "\"" + Environment.NewLine +
+                "\tSampleSize=" + (liczbaWierszy) + Environment.NewLine +
                 "\tSampleData={" + Environment.NewLine +
                 twoLines + pierwszaLinia + Environment.NewLine + drugaLinia + Environment.NewLine + "}" + Environment.NewLine;
 
