@@ -94,7 +94,6 @@ namespace Program
             }
             catch (Exception)
             {
-                CultureInfo oldCi = Thread.CurrentThread.CurrentCulture;
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 
                 theWorkbook = ExcelObj.Workbooks.Open(
@@ -126,7 +125,7 @@ namespace Program
 
             // range is a 1-based copy of the cells starting at A1, so closing the workbook later
             // does not affect it.
-            range = (object[,])worksheet.get_Range("A1", getSymbol(colsNum) + rowsNum.ToString()).get_Value(System.Reflection.Missing.Value);
+            range = (object[,])worksheet.get_Range("A1", getSymbol(colsNum) + rowsNum).get_Value(System.Reflection.Missing.Value);
             // The result matrices are indexed [male index, female index]. rowsNum bounds both
             // counts.
             wyjscie = new double[rowsNum, rowsNum];
@@ -143,7 +142,6 @@ namespace Program
             bylo = 0;
 
             bool wyjsc = false;
-            int numerPary = 0;
             string plec = "";
             string grupa = "";
 
@@ -210,8 +208,6 @@ namespace Program
 
                 if (wyjsc)
                     break;
-
-                numerPary++;
             }
 
             int wierszSamca = 0;
@@ -220,7 +216,6 @@ namespace Program
             string[] samice = new string[20];
             string mixedPointer = "";
 
-            int points = 0;
             int skip = 0;
             bool ignoruj = false;
 
@@ -228,7 +223,6 @@ namespace Program
 
             double heteroSample = 0;
             double rzadkieSample = 0;
-            double roznorodSample = 0;
 
             // starting values
             double wynik1 = 0;
@@ -236,8 +230,7 @@ namespace Program
             double wynik3 = 0;
             double wynikSuma;
 
-            int countMF = mIndex * fIndex;
-            progressBar1.Maximum = countMF;
+            progressBar1.Maximum = mIndex * fIndex;
             progressBar1.Value = 0;
 
             this.wsk1 = new ArrayList();
@@ -264,7 +257,6 @@ namespace Program
                     wynik1Ok = 0;
 
                     wynik2 = 0;
-                    roznorodSample = 0;
 
                     wynik3 = 0;
                     rzadkieSample = 0;
@@ -334,7 +326,6 @@ namespace Program
                                     samice[0] = Convert.ToString(range[wierszSamicy, k - 2]);
                                     samice[1] = Convert.ToString(range[wierszSamicy, k - 1]);
 
-                                    points++;
                                 }
                                 catch (Exception)
                                 {
@@ -356,7 +347,6 @@ namespace Program
                                     samice[2] = Convert.ToString(range[wierszSamicy, k - 2]);
                                     samice[3] = Convert.ToString(range[wierszSamicy, k - 1]);
 
-                                    points += 2;
                                 }
                                 catch (Exception)
                                 {
@@ -391,7 +381,6 @@ namespace Program
                                 if (tmp2 >= 0)
                                 {
                                     wynik2 += tmp2;
-                                    roznorodSample++;
 
                                     Console.WriteLine(k + " - roznorodnosc: " + tmp2);
                                 }
@@ -430,7 +419,7 @@ namespace Program
                     // rounded to four places to match the "0.0000" cell format. Example: shares
                     // 0.25 and 0.5 give 1 - 0.375 = 0.625. With no scored locus the division is
                     // 0/0 and the cell holds NaN.
-                    wynikSuma = Math.Round(((double)1 - ((double)heteroSample / (double)wynik1Ok)), 4);
+                    wynikSuma = Math.Round(1 - heteroSample / wynik1Ok, 4);
                     this.wyjscie[i, j] = wynikSuma;
 
                     // The allele count is summed over loci, not averaged, so it grows with the
@@ -452,7 +441,6 @@ namespace Program
                     // list is not kept sorted.
                     if (wsk1.Count == iloscNajlepszych)
                     {
-                        wynikwsk1 = wynikSuma;
                         bool next = false;
                         do
                         {
@@ -1292,11 +1280,7 @@ namespace Program
                 string[] linie = datfile.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
                 char[] datatab = { '\t' };
-                int linieLength = linie.Length;
                 string[] naglowek = linie[0].Split(datatab);
-
-                // remove odd char and write headlines
-                string skipLines = naglowek[0];
 
                 int zliczony = 0;
                 SortedList sortList = new SortedList();
@@ -1312,7 +1296,6 @@ namespace Program
                     }
                 }
 
-                ArrayList groupArray = new ArrayList();
                 // These lists hide the load's, so NbGroups and NbSamples count this file alone.
                 ArrayList grupyArr = new ArrayList();
                 ArrayList populacjeArr = new ArrayList();
@@ -1343,13 +1326,13 @@ namespace Program
                         break;
                     }
 
-                    temp = naglowek[2].ToString().Trim();
+                    temp = naglowek[2].Trim();
                     if (!grupyArr.Contains(temp))
                     {
                         grupyArr.Add(temp);
                     }
 
-                    temp = naglowek[0].ToString().Trim();
+                    temp = naglowek[0].Trim();
                     if (!populacjeArr.Contains(temp))
                     {
                         populacjeArr.Add(temp);
@@ -1382,11 +1365,6 @@ namespace Program
                     {
                         // Populations are treated as contiguous. A population that reappears after
                         // another starts a second sample block with the same name.
-                        if (!groupArray.Contains(naglowek[0]))
-                        {
-                            groupArray.Add(naglowek[0]);
-                        }
-
                         // The previous sample is closed here, before the current line is added to
                         // group2, so each individual lands in its own population's block.
                         if (populacja != "")
@@ -1577,9 +1555,9 @@ namespace Program
             bool pierwszy = true;
 
             // NAZWANIE
-            ((Microsoft.Office.Interop.Excel.Worksheet)worksheetWyjscie).Name = "Heterozygosity";
-            ((Microsoft.Office.Interop.Excel.Worksheet)worksheetWyjscie3).Name = "Weak heterozygotes";
-            ((Microsoft.Office.Interop.Excel.Worksheet)worksheetWyjscie2).Name = "Alleles inherited";
+            worksheetWyjscie.Name = "Heterozygosity";
+            worksheetWyjscie3.Name = "Weak heterozygotes";
+            worksheetWyjscie2.Name = "Alleles inherited";
 
             // female info
             for (int j = 0; j < fIndex; j++)
@@ -1750,7 +1728,7 @@ namespace Program
             int colsNum = worksheet.UsedRange.Columns.Count;
             int rowsNum = worksheet.UsedRange.Rows.Count;
 
-            object[,] range = (object[,])worksheet.get_Range("A1", getSymbol(colsNum) + rowsNum.ToString()).get_Value(System.Reflection.Missing.Value);
+            object[,] range = (object[,])worksheet.get_Range("A1", getSymbol(colsNum) + rowsNum).get_Value(System.Reflection.Missing.Value);
 
             bylo = 0;
 
