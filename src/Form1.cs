@@ -325,7 +325,6 @@ namespace Program
                                     samice = new string[2];
                                     samice[0] = Convert.ToString(range[wierszSamicy, k - 2]);
                                     samice[1] = Convert.ToString(range[wierszSamicy, k - 1]);
-
                                 }
                                 catch (Exception)
                                 {
@@ -346,7 +345,6 @@ namespace Program
                                     samice[1] = Convert.ToString(range[wierszSamicy, k - 3]);
                                     samice[2] = Convert.ToString(range[wierszSamicy, k - 2]);
                                     samice[3] = Convert.ToString(range[wierszSamicy, k - 1]);
-
                                 }
                                 catch (Exception)
                                 {
